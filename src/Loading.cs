@@ -1,5 +1,5 @@
 using UnityEngine;
-public class Loading1 : MonoBehaviour 
+public class Loading : MonoBehaviour 
 {
 	public static string levelName = "";
 	public GUITexture bar_1;
