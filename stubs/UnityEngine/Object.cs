@@ -35,7 +35,9 @@ namespace UnityEngine
 		public GameObject(string name)
 		{
 			this.name = name;
-			transform = AddComponent<Transform>();
+			transform = new Transform();
+			transform.gameObject = this;
+			components.Add(transform);
 		}
 
 		public bool activeInHierarchy
