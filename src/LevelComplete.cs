@@ -324,7 +324,7 @@ public class LevelComplete : MonoBehaviour
 			                                             "delay",0.6,
 			                                             "easetype","easeOutQuint"));
 		}
-		else if(PlayerPrefs.GetFloat("Time") <= 10 && PlayerPrefs.GetInt("Time") > 5)
+		else if(PlayerPrefs.GetFloat("Time") <= 10 && PlayerPrefs.GetFloat("Time") > 5)
 		{
 			iTween.ScaleTo(star_1.gameObject,iTween.Hash("x",0,"y",0,
 			                                             "time",0.4,

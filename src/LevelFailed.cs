@@ -33,11 +33,10 @@ public class LevelFailed : MonoBehaviour
 	void Start ()
 	{
 		Invoke("ShowAd",0.2f);
-		// Random.Range with ints excludes the maximum, so this picks 0 to 4 and the case for 5 is
-		// never reached.
-		randomNumber = Random.Range(0,5);
-		// Picks 0 or 1, so the case for 2 is never reached.
-		randomNumber_2 = Random.Range(0,2);
+		// Random.Range with ints excludes the maximum, so this picks 0 to 5, one for each crash tip.
+		randomNumber = Random.Range(0,6);
+		// Picks 0 to 2, one for each time-over tip.
+		randomNumber_2 = Random.Range(0,3);
 		randomNumber_3 = Random.Range(0,1);
 		//Size
 		allTextures = transform.GetComponentsInChildren<GUITexture>();
