@@ -25,7 +25,7 @@ public static class Program
 		new GameObject("FBMainMenu").AddComponent<FBMainMenu>();
 		Build(args[0]);
 		float seconds = 3;
-		var events = new List<(int frame, string tap, string key)>();
+		var events = new List<(int frame, string kind, string name)>();
 		for (int i = 1; i < args.Length; i++)
 		{
 			string name = args[i].Substring(0, args[i].IndexOf('='));
@@ -33,7 +33,7 @@ public static class Program
 			string[] at = value.Split('@');
 			int frame = at.Length > 1 ? (int)Math.Round(Parse(at[1]) * 60) : 0;
 			if (name == "tap" || name == "key")
-				events.Add((frame, name == "tap" ? at[0] : null, at[0]));
+				events.Add((frame, name, at[0]));
 			else if (name == "ad")
 				Advertisement.nextResult = Enum.Parse<ShowResult>(value);
 			else if (name == "screen")
@@ -52,14 +52,14 @@ public static class Program
 		}
 		for (int frame = 0; frame < seconds * 60; frame++)
 		{
-			foreach (var e in events)
-				if (e.frame == frame && e.tap != null)
+			foreach (var e in events.FindAll(e => e.frame == frame))
+				if (e.kind == "tap")
 				{
-					Rect rect = objects.Find(o => o.name == e.tap).GetComponent<GUITexture>().GetScreenRect();
+					Rect rect = objects.Find(o => o.name == e.name).GetComponent<GUITexture>().GetScreenRect();
 					Engine.Tap(new Vector3(rect.x + rect.width / 2, rect.y + rect.height / 2, 0));
 				}
-				else if (e.frame == frame)
-					Engine.Press(Enum.Parse<KeyCode>(e.key));
+				else
+					Engine.Press(Enum.Parse<KeyCode>(e.name));
 			string level = Engine.Frame();
 			if (level == "Loading")
 			{
