@@ -84,8 +84,9 @@ public static class Program
 			Console.WriteLine(line);
 		}
 		Console.WriteLine("Menu.menuNumber=" + Menu.menuNumber + " Loading.levelName=" + Loading.levelName);
+		// A key holds an int or a float; read as the other type it gives 0.
 		foreach (string key in keys)
-			Console.Write(key + "=" + PlayerPrefs.GetFloat(key).ToString(CultureInfo.InvariantCulture) + " ");
+			Console.Write(key + "=" + (PlayerPrefs.GetInt(key) + PlayerPrefs.GetFloat(key)).ToString(CultureInfo.InvariantCulture) + " ");
 		Console.WriteLine();
 	}
 

@@ -211,13 +211,13 @@ public class LevelComplete : MonoBehaviour
 			ratePop.gameObject.SetActive(false);
 			yes.gameObject.SetActive(false);
 			no.gameObject.SetActive(false);
-			TweenLevelComplete();
 			star_1.gameObject.SetActive(true);
 			star_2.gameObject.SetActive(true);
 			star_3.gameObject.SetActive(true);
 			star_Shdw1.gameObject.SetActive(true);
 			star_Shdw2.gameObject.SetActive(true);
 			star_Shdw3.gameObject.SetActive(true);
+			TweenLevelComplete();
 		}
 
 		if (Input.GetKeyDown(KeyCode.Escape))
@@ -297,7 +297,7 @@ public class LevelComplete : MonoBehaviour
 	{
 		// Star count follows stored Time: above 10 gives three, above 5 gives two, otherwise one.
 		// Stars left out are deactivated rather than left faded out.
-		if(PlayerPrefs.GetFloat("Time") > 10)
+		if(PlayerPrefs.GetInt("Time") > 10)
 		{
 			iTween.ScaleTo(star_1.gameObject,iTween.Hash("x",0,"y",0,
 			                                             "time",0.4,
@@ -324,7 +324,7 @@ public class LevelComplete : MonoBehaviour
 			                                             "delay",0.6,
 			                                             "easetype","easeOutQuint"));
 		}
-		else if(PlayerPrefs.GetFloat("Time") <= 10 && PlayerPrefs.GetFloat("Time") > 5)
+		else if(PlayerPrefs.GetInt("Time") <= 10 && PlayerPrefs.GetInt("Time") > 5)
 		{
 			iTween.ScaleTo(star_1.gameObject,iTween.Hash("x",0,"y",0,
 			                                             "time",0.4,
@@ -344,7 +344,7 @@ public class LevelComplete : MonoBehaviour
 			                                             "easetype","easeOutQuint"));
 			star_3.gameObject.SetActive(false);
 		}
-		else if(PlayerPrefs.GetFloat("Time") <= 5)
+		else if(PlayerPrefs.GetInt("Time") <= 5)
 		{
 			iTween.ScaleTo(star_1.gameObject,iTween.Hash("x",0,"y",0,
 			                                             "time",0.4,

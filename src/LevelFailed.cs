@@ -98,7 +98,7 @@ public class LevelFailed : MonoBehaviour
 		
 		// A time-over message, when it applies, overwrites any crash message set above, since this
 		// check runs afterwards.
-		if(PlayerPrefs.GetFloat("Time") < 2)
+		if(PlayerPrefs.GetInt("Time") < 2)
 		{
 			if(randomNumber_2 == 0)
 			{

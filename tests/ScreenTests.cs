@@ -73,7 +73,7 @@ public class ScreenTests
 
 	[Theory]
 	[InlineData("25", 3)]
-	[InlineData("5.5", 2)]
+	[InlineData("7", 2)]
 	[InlineData("3", 1)]
 	public void LevelCompleteStarsFadeInAndBoardSlidesIn(string time, int stars)
 	{
@@ -179,7 +179,7 @@ public class ScreenTests
 	[Fact]
 	public void LevelFailedTimeOverReplacesCrashAndEveryTipShows()
 	{
-		var tips = Enumerable.Range(0, 60).Select(i => { Run("LevelFailed", "Health=3", "Time=1.5", "seconds=0.02"); return Text("text"); }).ToList();
+		var tips = Enumerable.Range(0, 60).Select(i => { Run("LevelFailed", "Health=3", "Time=1", "seconds=0.02"); return Text("text"); }).ToList();
 		Assert.Equal(3, tips.Distinct().Count());
 		Assert.Equal("Time Over", Text("text_2"));
 	}

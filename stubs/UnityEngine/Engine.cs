@@ -168,19 +168,20 @@ namespace UnityEngine
 		}
 	}
 
-	// In memory; one value a key, read by both GetInt and GetFloat; a missing key reads as 0.
+	// In memory; as in the engine, a key holds an int or a float, and reading it as the other
+	// type, like a missing key, gives 0.
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, double> values = new Dictionary<string, double>();
+		static Dictionary<string, object> values = new Dictionary<string, object>();
 
 		public static int GetInt(string key)
 		{
-			return (int)values.GetValueOrDefault(key);
+			return values.GetValueOrDefault(key) is int value ? value : 0;
 		}
 
 		public static float GetFloat(string key)
 		{
-			return (float)values.GetValueOrDefault(key);
+			return values.GetValueOrDefault(key) is float value ? value : 0;
 		}
 
 		public static void SetInt(string key, int value)
