@@ -167,7 +167,7 @@ public class LevelComplete : MonoBehaviour
 		totalCoins.transform.position = new Vector3(1.5f,0.425f,10);
 
 		//Submit Score
-		Prime31.PlayGameServices.submitScore(GSConfig.LeaderBoardID, (long)total_Score, "");
+		Prime31.PlayGameServices.submitScore(GSConfig.LeaderBoardID, total_Score, "");
 		//Achievement
 		GSConfig.CheckAchievments();
 	}
